@@ -32,8 +32,8 @@ namespace UnityEngine
 
     public static class Application
     {
-        /// <summary>The folder for saved data.</summary>
-        public static string persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "LaunchpadMA");
+        /// <summary>The folder for saved data; it exists, as in Unity.</summary>
+        public static string persistentDataPath = Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "LaunchpadMA")).FullName;
 
         /// <summary>The scene a script last asked for, null when none; the host loads it.</summary>
         public static string RequestedLevel;
