@@ -2,7 +2,6 @@ using Assets.Models;
 using Assets.Models.Objects;
 using Assets.Models.Objects.Types._2D;
 using Assets.Models.Objects.Types._3D;
-using Assets.Models.Scenes.Types;
 using CryptoMA;
 using System;
 using System.Collections.Generic;

@@ -17,12 +17,6 @@ public class LaunchpadLevelTests
         }
     }
 
-    static string NewDataPath()
-    {
-        Application.persistentDataPath = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
-        return Application.persistentDataPath;
-    }
-
     [Fact]
     public void EveryLevelHasItsNameAndNotesLatestFirstWithTheLeadIn()
     {
@@ -90,7 +84,7 @@ public class LaunchpadLevelTests
     [Fact]
     public void BestScoreIsSavedEncryptedKeptWhenBeatenAndReadBackByANewInstance()
     {
-        var path = NewDataPath();
+        var path = LevelScene.NewDataPath();
         var level = new LaunchpadLevel2();
         Assert.Equal(0, level.ReadBestScore());
 
@@ -113,7 +107,7 @@ public class LaunchpadLevelTests
     [Fact]
     public void TutorialControlIsFalseOnceThenTrue()
     {
-        NewDataPath();
+        LevelScene.NewDataPath();
 
         Assert.False(LaunchpadLevel.TutarialControl());
         Assert.True(LaunchpadLevel.TutarialControl());
