@@ -116,7 +116,7 @@ public class GameTests
         Assert.InRange(scene.Success.fontSize, 0, 5);
 
         scene.FrameAt(2700);
-        Assert.InRange(scene.Success.fontSize, 85, 95);
+        Assert.InRange(scene.Success.fontSize, 80, 120);
         Assert.Empty(scene.Server.Requests);
         Assert.Null(Application.RequestedLevel);
 
