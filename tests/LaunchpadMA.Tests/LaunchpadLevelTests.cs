@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using Assets.Models;
 using Assets.Scenes.Panel.Scripts;
-using UnityEngine;
 using Xunit;
 
 public class LaunchpadLevelTests

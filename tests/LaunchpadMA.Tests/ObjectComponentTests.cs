@@ -44,11 +44,13 @@ public class ObjectComponentTests
     [Fact]
     public void ScaleBoxGrowsWhileAPlayerIsOnItAndComesBackAfter()
     {
-        var box = Create<ObjectScaleBoxMA>("Box");
+        var gameObject = new GameObject("Box");
+        gameObject.transform.localScale = new Vector3(2, 1, 1);
+        gameObject.AddComponent<SpriteRenderer>();
+        var box = gameObject.AddComponent<ObjectScaleBoxMA>();
         box.NormalSprite = new Sprite();
         box.ChangeSprite = new Sprite();
-        box.transform.localScale = new Vector3(2, 1, 1);
-        box.gameObject.SendMessage("Start");
+        gameObject.SendMessage("Start");
         var player = Create<ObjectPlayerMA>("Player");
         var other = Create<ObjectOpacityMA>("Other");
 
