@@ -161,7 +161,7 @@ public class ObjectComponentTests
         }
         finally
         {
-            Object.Destroy(ground);
+            GameObject.Scene.Remove(ground);
         }
     }
 
