@@ -165,7 +165,7 @@ namespace CryptoMA
             Chars = list;
         }
 
-        internal char Char_ { get { return Char.ToString()[0]; } }
+        internal char Char_ { get { return (char)Char; } }
         public byte Char;
         public List<char> Chars = new List<char>();
     }

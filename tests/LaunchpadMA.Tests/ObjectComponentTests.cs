@@ -190,9 +190,13 @@ public class ObjectComponentTests
         next.Type = ObjectLoadingMA.LoadingType.Last;
         next.gameObject.SendMessage("Start");
         Assert.Equal(ObjectLoadingMA.LoadingType.Down, next.Type);
+        next.OnCompleteEventMA += ma => completed = ma;
         Frame(0.25f, next);
         Assert.Equal(0.75f, next.transform.localScale.x);
+        Assert.Same(up, completed);
         Frame(1f, next);
         Assert.Equal(0f, next.transform.localScale.x);
+        Assert.Same(next, completed);
+        Assert.Same(next, ObjectLoadingMA.LastLoading);
     }
 }

@@ -34,6 +34,10 @@ public class SystemMATests
         Assert.Equal(1234.25m, "1.234,25".StrToDecimalMA());
         Assert.Equal(1234.5, "1.234,5".StrToDoubleMA());
         Assert.Equal(12d, "12".StrToDoubleMA());
+        Assert.Equal(-1.5f, "-1,5".StrToFloatMA());
+        Assert.Equal(-1.5m, "-1,5".StrToDecimalMA());
+        Assert.Equal(-1.5, "-1,5".StrToDoubleMA());
+        Assert.Equal(-0.5, "-0,5".StrToDoubleMA());
         Assert.Null("abc".StrToDoubleMA());
     }
 

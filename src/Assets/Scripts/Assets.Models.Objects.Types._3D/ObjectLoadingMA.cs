@@ -176,7 +176,7 @@ namespace Assets.Models.Objects.Types._3D
 
                 Scale = ObjectMA.MaxMinAdd(Scale.Value, AddScale, max);
                 EventScale = ObjectMA.MaxMinAdd(EventScale.Value, AddScale, MaxEventScale);
-                if (Scale == MaxScale)
+                if (Scale == max)
                 {
                     LastLoading = this;
                     if (OnCompleteEventMA != null)

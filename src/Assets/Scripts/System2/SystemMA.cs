@@ -266,7 +266,7 @@ namespace System
         {
             string[] valores = divideDecimalMA(value);
 
-            return valores[0].StrToLongMA() + (float?)(((valores[1].StrToLongMA()).NullDefault()) / Math.Pow(10, valores[1].ToString().Length));
+            return valores[0].StrToLongMA() + (float?)(((valores[0].StartsWith("-") ? -1 : 1) * (valores[1].StrToLongMA()).NullDefault()) / Math.Pow(10, valores[1].ToString().Length));
         }
         /*decimal - 128 bits*/
         /// <summary> Converter um <see cref="System.String"/> para <see cref="System.Decimal"/> decimal. Quando não é possível usar o valor padrão null </summary>
@@ -274,7 +274,7 @@ namespace System
         {
             string[] valores = divideDecimalMA(value);
 
-            return valores[0].StrToLongMA() + (decimal?)(((valores[1].StrToLongMA()).NullDefault()) / Math.Pow(10, valores[1].ToString().Length));
+            return valores[0].StrToLongMA() + (decimal?)(((valores[0].StartsWith("-") ? -1 : 1) * (valores[1].StrToLongMA()).NullDefault()) / Math.Pow(10, valores[1].ToString().Length));
         }
         /*double - 64 bits*/
         /// <summary> Converter um <see cref="System.String"/> para <see cref="System.Double"/> double. Quando não é possível usar o valor padrão null </summary>
@@ -285,7 +285,7 @@ namespace System
             long? Base = valores[0].StrToLongMA();
             long? Sub = valores[1].StrToLongMA().NullDefault();
 
-            return Base + Sub / Math.Pow(10, valores[1].Length);
+            return Base + (valores[0].StartsWith("-") ? -Sub : Sub) / Math.Pow(10, valores[1].Length);
         }
 
         /// <summary> Deixar SQL Seguro para tratar retorno null </summary>
