@@ -104,20 +104,20 @@ namespace CryptoMA
             {
                 byte val = value[i];
 
-                int pow1 = val / (largeCount);
-                int pow2 = val % (largeCount);
+                int quotient = val / largeCount;
+                int remainder = val % largeCount;
 
                 List<byte> lst2 = new List<byte>();
                 int total = 0;
                 for (int ii = 0; ii < largeCount; ii++)
                 {
                     if (ii + 1 == largeCount)
-                        lst2.Add((byte)(pow1 + total + pow2));
+                        lst2.Add((byte)(quotient + total + remainder));
                     else
                     {
-                        byte rndmBytes = (byte)NextRandom(0, pow1);
-                        lst2.Add((byte)(pow1 - rndmBytes));
-                        total += rndmBytes;
+                        byte rndmByte = (byte)NextRandom(0, quotient);
+                        lst2.Add((byte)(quotient - rndmByte));
+                        total += rndmByte;
                     }
                 }
 

@@ -14,8 +14,8 @@ public class RemainingScore : Assets.Models.Objects.ObjectMA
     public int Level = 1;
     void Update()
     {
-        var item = Assets.Models.LaunchpadLevel.GetLevel(Level).Items;
-        GetComponent<Text>().text = "Remaining : " + item.Count;
+        var items = Assets.Models.LaunchpadLevel.GetLevel(Level).Items;
+        GetComponent<Text>().text = "Remaining : " + items.Count;
     }
 }
 
@@ -116,7 +116,7 @@ public class LPButton : Assets.Models.Objects.Types._2D.ObjectButtonAnimationMA
         int neg = 0;
         //score artan sayısal adet
         int sc = 0;
-        bool lp = false;
+        bool lit = false;
 
         //extra check; 30 in yukarı çıkıyor ise döngüden çık.
         int exc = 0;
@@ -128,10 +128,10 @@ public class LPButton : Assets.Models.Objects.Types._2D.ObjectButtonAnimationMA
 
             var item = LevelData.Items[i];
 
-            if (!lp && item.Button.Name == name && !item.Click && (long)Math.Abs(item.MilliSecond - _diffMs)<=LaunchpadLevel.TimeClick)
+            if (!lit && item.Button.Name == name && !item.Click && (long)Math.Abs(item.MilliSecond - _diffMs)<=LaunchpadLevel.TimeClick)
             {
                 ret = false;
-                lp = true;
+                lit = true;
             }
 
             //time exit
@@ -174,8 +174,8 @@ public class LPButton : Assets.Models.Objects.Types._2D.ObjectButtonAnimationMA
         LevelData.NegCount += neg;
         LevelData.ScoreCount += sc;
 
-        Disable = !lp;
-        if (lp)
+        Disable = !lit;
+        if (lit)
         {
             MaxMinOpacity = 1.0f;
             MaxMinScale = 1.0f;
@@ -275,11 +275,11 @@ public class MainCamera : Assets.Models.Objects.Types.ObjectCameraMA
 
         Audio = GetComponent<AudioSource>();
         
-        float sw = 16f / 9f;
+        float targetAspect = 16f / 9f;
 
-        float wscf = ((float)Screen.width / (float)Screen.height);
+        float screenAspect = ((float)Screen.width / (float)Screen.height);
 
-        float scf = wscf / sw;
+        float scf = screenAspect / targetAspect;
 
         var cm = Camera;
 

@@ -74,7 +74,7 @@ namespace Assets.Models.Objects.Types._3D
 
         #endregion
 
-        #region Public Satic Field
+        #region Public Static Field
 
         /// <summary>
         /// Son artıp azalan değeler objesi

@@ -25,7 +25,7 @@ namespace Assets.Models.Objects
         /// Yazıyı runlar
         /// </summary>
         /// <param name="url">Adres</param>
-        /// <param name="nameAndParam">Paremetreler name:param</param>
+        /// <param name="nameAndParam">Parametreler name:param</param>
         /// <returns></returns>
         public static void Run(string url, params string[] nameAndParam)
         {
@@ -36,7 +36,7 @@ namespace Assets.Models.Objects
         /// Webdeki veriyi alır.
         /// </summary>
         /// <param name="url">Adres</param>
-        /// <param name="nameAndParam">Paremetreler name,param</param>
+        /// <param name="nameAndParam">Parametreler name,param</param>
         /// <returns></returns>
         public static String String(string url, params string[] nameAndParam)
         {
@@ -47,7 +47,7 @@ namespace Assets.Models.Objects
         /// Boolean alır.
         /// </summary>
         /// <param name="url">Adres</param>
-        /// <param name="nameAndParam">Paremetreler name,param</param>
+        /// <param name="nameAndParam">Parametreler name,param</param>
         /// <returns></returns>
         public static Boolean Boolean(string url, params string[] nameAndParam)
         {
@@ -58,18 +58,18 @@ namespace Assets.Models.Objects
         /// Metin değerini verir.
         /// </summary>
         /// <param name="url">Adres</param>
-        /// <param name="nameAndParam">Paremetreler name,param</param>
+        /// <param name="nameAndParam">Parametreler name,param</param>
         /// <returns></returns>
         private static string getStr(string url, string[] nameAndParam)
         {
             try
             {
                 var www = new WWW(url + NameAndParam(nameAndParam));
-                var xi = 0;
+                var waitCount = 0;
                 while (!www.isDone)
                 {
-                    xi++;
-                    if (xi == 2)
+                    waitCount++;
+                    if (waitCount == 2)
                     {
                         ConnectionEnable = false;
                         return string.Empty;
@@ -91,7 +91,7 @@ namespace Assets.Models.Objects
         /// String a göre array döndürür.
         /// </summary>
         /// <param name="url">Adres</param>
-        /// <param name="nameAndParam">Paremetreler name,param</param>
+        /// <param name="nameAndParam">Parametreler name,param</param>
         /// <returns></returns>
         public static string[] StringArray(string url, params string[] nameAndParam)
         {
@@ -108,12 +108,12 @@ namespace Assets.Models.Objects
             if (nameAndParam.Length == 0)
                 return string.Empty;
 
-            var r = new List<string>();
+            var pairs = new List<string>();
             for (int i = 0; i < nameAndParam.Length; i += 2)
             {
-                r.Add(nameAndParam[i] + "=" + nameAndParam[i + 1]);
+                pairs.Add(nameAndParam[i] + "=" + nameAndParam[i + 1]);
             }
-            return "?" + string.Join("&", r.ToArray());
+            return "?" + string.Join("&", pairs.ToArray());
         }
     }
 }

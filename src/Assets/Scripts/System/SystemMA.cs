@@ -160,9 +160,9 @@ namespace System
         }
         public static void FileWriteBuffer(this string path, byte[] buffer)
         {
-            using (FileStream reader = new FileStream(path, FileMode.Create, FileAccess.Write))
+            using (FileStream writer = new FileStream(path, FileMode.Create, FileAccess.Write))
             {
-                reader.Write(buffer, 0, buffer.Length);
+                writer.Write(buffer, 0, buffer.Length);
             }
         }
 
@@ -254,11 +254,11 @@ namespace System
         static string[] divideDecimalMA(this string value)
         {
             /*Split em casas decimais*/
-            string[] splitPonto = value.Split(',');
-            string suffix = NullDefault(splitPonto[0].Replace(".", string.Empty));
-            string prefix = splitPonto.Length > 1 ? splitPonto[1] : string.Empty;
+            string[] splitComma = value.Split(',');
+            string integerPart = NullDefault(splitComma[0].Replace(".", string.Empty));
+            string fractionPart = splitComma.Length > 1 ? splitComma[1] : string.Empty;
 
-            return new string[] { suffix, prefix };
+            return new string[] { integerPart, fractionPart };
         }
         /*float - 32 bits*/
         /// <summary> Converter um <see cref="System.String"/> para <see cref="System.Single"/> float. Quando não é possível usar o valor padrão null </summary>
