@@ -92,7 +92,7 @@ public class LPButton : Assets.Models.Objects.Types._2D.ObjectButtonAnimationMA
     {
         long _diffMs = (long)(DateTime.Now - LevelData.StartTime).TotalMilliseconds;
 
-        var find = LevelData.Items.FirstOrDefault(o => o.Button.Name == name && !o.Click && (long)Math.Abs(o.MilliSecond - _diffMs) <= LaunchpadLevel.TimeClick);
+        var find = LevelData.Items.FirstOrDefault(o => o.Button.Name == name && !o.Click && Math.Abs(o.MilliSecond - _diffMs) <= LaunchpadLevel.TimeClick);
         if (find != null)
         {
             Render.sprite = ClickImg;
@@ -128,7 +128,7 @@ public class LPButton : Assets.Models.Objects.Types._2D.ObjectButtonAnimationMA
 
             var item = LevelData.Items[i];
 
-            if (!lit && item.Button.Name == name && !item.Click && (long)Math.Abs(item.MilliSecond - _diffMs)<=LaunchpadLevel.TimeClick)
+            if (!lit && item.Button.Name == name && !item.Click && Math.Abs(item.MilliSecond - _diffMs)<=LaunchpadLevel.TimeClick)
             {
                 ret = false;
                 lit = true;
@@ -192,7 +192,7 @@ public class LPButton : Assets.Models.Objects.Types._2D.ObjectButtonAnimationMA
         {
             LevelSuccessScript.Show = true;
 
-            LevelSuccessScript.FontSize = (int)(((float)(_diffMs - levelEndMillisecond) / (float)(LaunchpadLevel.EndTime)) * 179f);
+            LevelSuccessScript.FontSize = (int)(((float)(_diffMs - levelEndMillisecond) / LaunchpadLevel.EndTime) * 179f);
         }
         if (levelEnd && (_diffMs - levelEndMillisecond) > LaunchpadLevel.EndTime)
         {
@@ -277,7 +277,7 @@ public class MainCamera : Assets.Models.Objects.Types.ObjectCameraMA
         
         float targetAspect = 16f / 9f;
 
-        float screenAspect = ((float)Screen.width / (float)Screen.height);
+        float screenAspect = (float)Screen.width / Screen.height;
 
         float scf = screenAspect / targetAspect;
 

@@ -65,9 +65,8 @@ namespace Assets.Models.Objects.Types._2D
         /// </summary>
         public void MoveLeft()
         {
-            var time = Time.deltaTime;
             Render.flipX = true;
-            Body.AddForce(new Vector2(-SpeedX * time, 0));
+            Body.AddForce(new Vector2(-SpeedX * Time.deltaTime, 0));
         }
 
         /// <summary>
@@ -75,9 +74,8 @@ namespace Assets.Models.Objects.Types._2D
         /// </summary>
         public void MoveRight()
         {
-            var time = Time.deltaTime;
             Render.flipX = false;
-            Body.AddForce(new Vector2(SpeedX * time, 0));
+            Body.AddForce(new Vector2(SpeedX * Time.deltaTime, 0));
         }
 
         /// <summary>
@@ -89,8 +87,7 @@ namespace Assets.Models.Objects.Types._2D
                 return;
 
             this.downControl = true;
-            var time = Time.deltaTime;
-            Body.AddForce(new Vector2(0, SpeedY * time * 10));
+            Body.AddForce(new Vector2(0, SpeedY * Time.deltaTime * 10));
         }
 
         /// <summary>
@@ -101,8 +98,7 @@ namespace Assets.Models.Objects.Types._2D
             if (!this.downControl)
                 return;
             this.downControl = false;
-            var time = Time.deltaTime;
-            Body.AddForce(new Vector2(0, -SpeedY * time * 4));
+            Body.AddForce(new Vector2(0, -SpeedY * Time.deltaTime * 4));
         }
     }
 }

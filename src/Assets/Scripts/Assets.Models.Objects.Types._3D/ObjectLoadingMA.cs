@@ -155,7 +155,6 @@ namespace Assets.Models.Objects.Types._3D
 
             #endregion Start Objects
 
-            var time = Time.deltaTime;
             if (EnableEvent)
             {
                 #region Olaylar

@@ -169,14 +169,12 @@ namespace System
         /// <summary> Converter a <see cref="System.String"/> para array de <see cref="System.Byte"/>. Usar por padrão o encoding UTF8. </summary>
         public static byte[] StrToByteArrayMA(this string value)
         {
-            byte[] retorno;
-            retorno = System.Text.Encoding.UTF8.GetBytes((string)value);
-            return retorno;
+            return System.Text.Encoding.UTF8.GetBytes(value);
         }
         /// <summary> Converter uma <see cref="System.String"/> para <see cref="System.Boolean"/>. Quando não é possível usar o valor padrão <see cref="System.Boolean.FalseString"/> </summary>
         public static bool StrToBoolMA(this string value)
         {
-            return NullDefaultStr(value).ToLower() == bool.TrueString.ToLower() ? true : false;
+            return NullDefaultStr(value).ToLower() == bool.TrueString.ToLower();
         }
         /// <summary> Converter uma <see cref="System.String"/> para <see cref="System.Byte"/>. Quando não é possível usar o valor padrão null </summary>
         public static byte? StrToByteMA(this string value)
@@ -237,7 +235,7 @@ namespace System
         {
             uint retorno;
             if (uint.TryParse(NullDefault(value).Replace(".", string.Empty), out retorno))
-                return (uint)retorno;
+                return retorno;
             else
                 return null;
         }
@@ -266,7 +264,7 @@ namespace System
         {
             string[] valores = divideDecimalMA(value);
 
-            return valores[0].StrToLongMA() + (float?)(((valores[0].StartsWith("-") ? -1 : 1) * (valores[1].StrToLongMA()).NullDefault()) / Math.Pow(10, valores[1].ToString().Length));
+            return valores[0].StrToLongMA() + (float?)(((valores[0].StartsWith("-") ? -1 : 1) * (valores[1].StrToLongMA()).NullDefault()) / Math.Pow(10, valores[1].Length));
         }
         /*decimal - 128 bits*/
         /// <summary> Converter um <see cref="System.String"/> para <see cref="System.Decimal"/> decimal. Quando não é possível usar o valor padrão null </summary>
@@ -274,7 +272,7 @@ namespace System
         {
             string[] valores = divideDecimalMA(value);
 
-            return valores[0].StrToLongMA() + (decimal?)(((valores[0].StartsWith("-") ? -1 : 1) * (valores[1].StrToLongMA()).NullDefault()) / Math.Pow(10, valores[1].ToString().Length));
+            return valores[0].StrToLongMA() + (decimal?)(((valores[0].StartsWith("-") ? -1 : 1) * (valores[1].StrToLongMA()).NullDefault()) / Math.Pow(10, valores[1].Length));
         }
         /*double - 64 bits*/
         /// <summary> Converter um <see cref="System.String"/> para <see cref="System.Double"/> double. Quando não é possível usar o valor padrão null </summary>
@@ -291,9 +289,7 @@ namespace System
         /// <summary> Deixar SQL Seguro para tratar retorno null </summary>
         public static string SqlCaseNullMA(this string value)
         {
-            string retorno = "(CASE WHEN (" + value + ") IS NULL THEN '' ELSE (" + value + ") END)";
-
-            return retorno;
+            return "(CASE WHEN (" + value + ") IS NULL THEN '' ELSE (" + value + ") END)";
         }
         public static string SqlConvertStringMA(this string value, int length = 50)
         {
@@ -328,13 +324,10 @@ namespace System
 
         public static string Md5FromString(this string value)
         {
-            System.Text.UTF8Encoding ue = new System.Text.UTF8Encoding();
-            byte[] encodedValue = ue.GetBytes((string)value);
+            byte[] encodedValue = new System.Text.UTF8Encoding().GetBytes(value);
 
             byte[] hash = ((System.Security.Cryptography.HashAlgorithm)System.Security.Cryptography.CryptoConfig.CreateFromName("MD5")).ComputeHash(encodedValue);
-            string valueRetorno = BitConverter.ToString(hash).Replace("-", string.Empty).ToLower(); ;
-
-            return valueRetorno;
+            return BitConverter.ToString(hash).Replace("-", string.Empty).ToLower();
         }
         /// <summary> Converter uma <see cref="System.Single"/> e deixar com apenas <paramref name="precision"/> casas decimais </summary>
         public static float FloatPlaces(this float value, int precision)
@@ -507,7 +500,7 @@ namespace System
         /// <returns> Valor final 999.999,99</returns>
         public static string DivideFloat(this string data, int count = 2)
         {
-            var splitValues = ((object)data).ToString().Split(new string[] { ",", "." }, StringSplitOptions.None);
+            var splitValues = data.Split(new string[] { ",", "." }, StringSplitOptions.None);
             var value = splitValues[0];
 
             string valor = string.Empty;

@@ -532,8 +532,7 @@ namespace Assets.Scenes.Panel.Scripts
 			LevelItems.Add(new LaunchpadLevelItem(LaunchpadLevelButton.Button5, 170599));
 			LevelItems.Add(new LaunchpadLevelItem(LaunchpadLevelButton.Button13, 171241));
             Items = LevelItems;
-            var master = ItemsClone;
-            foreach(var item in master)
+            foreach(var item in ItemsClone)
             {
 				item.MilliSecond = item.MilliSecond + 700;
             }
